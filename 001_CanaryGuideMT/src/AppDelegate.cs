@@ -1,8 +1,6 @@
 using CanaryGuideMT.Celda;
 using CoreLibrary;
 using CoreLibrary.Datos.Modelo;
-using CoreLibrary.Datos.Sql;
-using CoreLibrary.Utils;
 using GuideLibrary;
 using GuideLibrary.Places;
 using GuideLibrary.Weather;
@@ -48,7 +46,7 @@ namespace CanaryGuideMT
 			dialogPlace.Nav.TabBarItem.Image = UIImage.FromFile("Icons/Car.png");
 			// Subscribing before getSearch lets the completion callback fill the places table when
 			// results arrive.
-			GestionGuide.Instance.GooglePlaces.ESearchDownloadComplete += new Places.SearchDownloadComplete(dialogPlace.generarTablaPlaces);
+			GestionGuide.Instance.GooglePlaces.ESearchDownloadComplete += new GuideLibrary.Places.SearchDownloadComplete(dialogPlace.generarTablaPlaces);
 			// Searches around one fixed coordinate; the pipe-separated list names the place types
 			// requested.
 			GestionGuide.Instance.GooglePlaces.getSearch(28.091366, -15.820312, "restaurant|bar|food|gym|health|hospital|pharmacy");
@@ -56,7 +54,7 @@ namespace CanaryGuideMT
 			DialogWeather dialogWeacher = new DialogWeather ();
 			dialogWeacher.Nav.TabBarItem.Title = "Wheather";
 			dialogWeacher.Nav.TabBarItem.Image = UIImage.FromFile("Icons/Weather.png");
-			GestionGuide.Instance.GoogleWeather.EDownloadComplete+= new Weather.DownloadComplete(dialogWeacher.weatherDownloadComplete);
+			GestionGuide.Instance.GoogleWeather.EDownloadComplete+= new GuideLibrary.Weather.DownloadComplete(dialogWeacher.weatherDownloadComplete);
 		
 			DialogLugarDeInteres lugarDeInteres = new DialogLugarDeInteres ();
 			lugarDeInteres.Nav.TabBarItem.Title = "Lugar";

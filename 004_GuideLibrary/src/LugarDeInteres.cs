@@ -4,7 +4,6 @@ using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
 using CoreLibrary.Controlador.Colecciones;
 using CoreLibrary.Controlador.Tipo;
-using CoreLibrary.Controlador.Metodo;
 using GuideLibrary;
 namespace GuideLibrary
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CoreLibrary.Datos;
-using CoreLibrary.Datos.Serializacion;
 using CoreLibrary.Datos.Modelo;
 using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Controlador.Colecciones;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CoreLibrary.Datos;
-using CoreLibrary.Datos.Serializacion;
 using CoreLibrary.Datos.Modelo;
 using GuideLibrary.Weather;
 using GuideLibrary.Places;

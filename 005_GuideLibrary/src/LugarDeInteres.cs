@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
-using CoreLibrary.Datos.Serializacion;
 using CoreLibrary.Controlador.Colecciones;
 using CoreLibrary.Controlador.Tipo;
 

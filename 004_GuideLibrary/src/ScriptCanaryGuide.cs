@@ -189,21 +189,20 @@ namespace GuideLibrary
             if (gd.Idiomas.Count() == 0)
             {
                 Idioma i = new Idioma();
-                // All three languages are given the same Id; whether guardarIdioma reassigns it
-                // cannot be told from this code.
+                // Each language has its own Id, which the values and translations refer to.
                 i.Id = 1;
                 i.Cod = "es";
                 i.Nombre = "Español";
                 gd.guardarIdioma(i);
 
                 Idioma i2 = new Idioma();
-                i2.Id = 1;
+                i2.Id = 2;
                 i2.Cod = "en";
                 i2.Nombre = "Ingles";
                 gd.guardarIdioma(i2);
 
                 Idioma i3 = new Idioma();
-                i3.Id = 1;
+                i3.Id = 3;
                 i3.Cod = "de";
                 i3.Nombre = "Aleman";
                 gd.guardarIdioma(i3);

@@ -168,19 +168,18 @@ namespace GuideLibrary
 			if(datos.Idiomas.Count() == 0)
 			{
 				Idioma esp= new Idioma();
-				// All three languages get Id 1; they are told apart by Cod, which is what the
-				// descriptions and searches key on.
+				// Each language has its own Id, which the values and translations refer to.
 				esp.Id=1;
 				esp.Cod="es";
 				esp.Nombre="Español";
 				datos.guardarIdioma(esp);
 				Idioma en= new Idioma();
-				en.Id=1;
+				en.Id=2;
 				en.Cod="en";
 				en.Nombre="Ingles";
 				datos.guardarIdioma(en);
 				Idioma de= new Idioma();
-				de.Id=1;
+				de.Id=3;
 				de.Cod="de";
 				de.Nombre="Aleman";
 				datos.guardarIdioma(de);

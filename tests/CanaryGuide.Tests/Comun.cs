@@ -1,3 +1,5 @@
+using System.IO.IsolatedStorage;
+using GuideLibrary;
 using Xunit;
 
 // The apps' singletons (GestionDatos, GestionGuide) and the store are shared: one collection,
@@ -7,5 +9,19 @@ using Xunit;
 namespace CanaryGuide.Tests
 {
     [CollectionDefinition("Canary")]
-    public class Canary { }
+    public class Canary : ICollectionFixture<Inicio> { }
+
+    /// <summary>
+    /// Empties the store before anything reads it, then seeds it as the apps do at start.
+    /// </summary>
+    public class Inicio
+    {
+        public Inicio()
+        {
+            using (IsolatedStorageFile almacen = IsolatedStorageFile.GetUserStoreForApplication())
+                foreach (string fichero in almacen.GetFileNames())
+                    almacen.DeleteFile(fichero);
+            ScriptCanaryGuide.run();
+        }
+    }
 }

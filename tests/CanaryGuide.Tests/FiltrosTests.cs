@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using CoreLibrary.Controlador.Filtros;
+using CoreLibrary.Datos;
+using GuideLibrary;
 using Xunit;
 
 namespace CanaryGuide.Tests
@@ -18,10 +21,35 @@ namespace CanaryGuide.Tests
             ElementoOcurrencia leido = ElementoOcurrencia.fromStringEntero("Parque Nacional[2]");
             Assert.Equal("Parque Nacional", leido.Nombre);
             Assert.Equal(2, leido.Contador);
+            Assert.ThrowsAny<System.Exception>(() => ElementoOcurrencia.fromStringEntero("Playa"));
             // Mayor contador primero; a igual contador, por nombre.
             lista.Add(new ElementoOcurrencia("agua", 1));
             lista.Sort();
             Assert.Equal(new[] { "bar", "agua", "food" }, lista.ConvertAll(e => e.Nombre));
+        }
+
+        [Fact]
+        public void Los_atributos_de_los_lugares_se_cuentan_y_filtran()
+        {
+            List<LugarDeInteres> lugares = GestionGuide.Instance.LugaresDeInteres;
+            List<ElementoOcurrencia> filtros = FiltroTBool<LugarDeInteres>.generarFiltro(lugares, GestionDatos.Instance["ALugarDeInteres"].Propiedades);
+            Assert.Equal(new[] { "Tenerife[2]", "Fuerteventura[1]", "Lanzarote[2]", "Playa[2]", "Montaña[2]", "Cueva[1]", "Parque Nacional[2]" }, filtros.Select(f => f.ToString()));
+
+            List<LugarDeInteres> parques = FiltroTBool<LugarDeInteres>.aplicarFiltro(lugares, ElementoOcurrencia.fromStringEntero("Parque Nacional[2]"), "es");
+            Assert.Equal(new[] { "El Teide", "Timanfaya" }, parques.Select(l => l.Nombre));
+        }
+
+        [Fact]
+        public void CoreList_busca_por_nombre_y_separa_los_de_baja()
+        {
+            LugarDeInteres teide = GestionGuide.Instance.LugaresDeInteres.First(l => l.Nombre == "El Teide");
+            Assert.True(teide.Atributos["Montaña"].Valor);
+            Assert.Null(teide.Atributos["Nada"]);
+            Assert.Equal("Tenerife", teide.Atributos["Tenerife"].Traduccion);
+            Assert.Null(teide.Atributos["Playa"].Traduccion);
+            teide.Atributos["Cueva"].Baja = true;
+            Assert.Equal(6, teide.Atributos.getAlta().Count);
+            teide.Atributos["Cueva"].Baja = false;
         }
     }
 }

@@ -107,10 +107,10 @@ namespace CoreLibrary.Controlador.Tipo
             foreach (ValoresEP vc in vcs)
             {
                 string valorAnterior = string.Empty;
-                // valores is shared across iterations, so each other language saves its own
-                // previous last slot before it is overwritten.
+                // valores is shared across iterations, so each other language takes its own
+                // previous last slot from its own value.
                 if (vc.Idioma.Cod != cod)
-                    valorAnterior = valores[valores.Length - 1];
+                    valorAnterior = vc.Valor.Split('|')[valores.Length - 1];
                 valores[valores.Length - 1] = value;
                 vc.Valor = string.Empty;
                 for (int i = 0; i < valores.Length; i++)

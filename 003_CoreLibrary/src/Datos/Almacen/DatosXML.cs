@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Xml.Serialization;
 using CoreLibrary.Datos.Modelo;
@@ -65,7 +67,7 @@ namespace CoreLibrary.Datos.Almacen
         {
             List<T> cbases = cargarDesdeUnFichero<T>(path);
             foreach (T cBaseU in cBasesU)
-                cbases[cbases.IndexOf(cBaseU)] = cBaseU;
+                cbases[cbases.FindIndex(c => c.Id == cBaseU.Id)] = cBaseU;
 
             listaAFichero<T>(cbases, path);
         }
@@ -110,18 +112,25 @@ namespace CoreLibrary.Datos.Almacen
 
 
         /// <summary>
-        /// Both persistence methods are empty, so loads return null and writes are lost.
+        /// Each list is one XML file in the application's isolated storage; a file that is not
+        /// there loads as null.
         /// </summary>
         public void listaAFichero<T>(List<T> lista, String path) where T : ControladorBase
         {
-            
-          
+            using (IsolatedStorageFile almacen = IsolatedStorageFile.GetUserStoreForApplication())
+            using (IsolatedStorageFileStream fichero = almacen.OpenFile(path, FileMode.Create))
+                new XmlSerializer(typeof(List<T>)).Serialize(fichero, lista);
         }
 
         public List<T> cargarDesdeUnFichero<T>(String path) where T : ControladorBase
         {
-           
-            return null;
+            using (IsolatedStorageFile almacen = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                if (!almacen.FileExists(path))
+                    return null;
+                using (IsolatedStorageFileStream fichero = almacen.OpenFile(path, FileMode.Open))
+                    return (List<T>)new XmlSerializer(typeof(List<T>)).Deserialize(fichero);
+            }
         }
         List<Elemento> IModeloReader.cargarElemento()
         {

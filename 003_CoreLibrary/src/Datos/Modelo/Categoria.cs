@@ -92,8 +92,7 @@ namespace CoreLibrary.Datos.Modelo
         {
             get
             {
-                // Always returns null.
-                return null;
+                return GestionDatos.Instance.consultarLosElementosControladorPorCategoria(Nombre);
             }
         }
         /// <summary>

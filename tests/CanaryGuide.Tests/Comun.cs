@@ -1,5 +1,12 @@
+using System;
 using System.IO.IsolatedStorage;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using GuideLibrary;
+using GuideLibrary.Places;
+using GuideLibrary.Weather;
+using ServiciosLocales;
 using Xunit;
 
 // The apps' singletons (GestionDatos, GestionGuide) and the store are shared: one collection,
@@ -12,16 +19,45 @@ namespace CanaryGuide.Tests
     public class Canary : ICollectionFixture<Inicio> { }
 
     /// <summary>
-    /// Empties the store before anything reads it, then seeds it as the apps do at start.
+    /// Empties the store before anything reads it and seeds it as the apps do at start; starts the
+    /// local places and weather services on 127.0.0.1 and points the code at them.
     /// </summary>
-    public class Inicio
+    public class Inicio : IDisposable
     {
+        readonly Servidor _servicios;
+
         public Inicio()
         {
             using (IsolatedStorageFile almacen = IsolatedStorageFile.GetUserStoreForApplication())
                 foreach (string fichero in almacen.GetFileNames())
                     almacen.DeleteFile(fichero);
+
+            TcpListener libre = new TcpListener(IPAddress.Loopback, 0);
+            libre.Start();
+            int puerto = ((IPEndPoint)libre.LocalEndpoint).Port;
+            libre.Stop();
+            _servicios = new Servidor(puerto);
+            Direccion = "http://127.0.0.1:" + puerto;
+            GooglePlaces.Servidor = GoogleWeather.Servidor = Direccion;
+
             ScriptCanaryGuide.run();
+        }
+
+        public static string Direccion { get; private set; }
+
+        public void Dispose()
+        {
+            _servicios.Dispose();
+        }
+
+        /// <summary>
+        /// Answers arrive on other threads; waits up to ten seconds for them.
+        /// </summary>
+        public static void Esperar(Func<bool> condicion)
+        {
+            for (int i = 0; i < 200 && !condicion(); i++)
+                Thread.Sleep(50);
+            Assert.True(condicion());
         }
     }
 }

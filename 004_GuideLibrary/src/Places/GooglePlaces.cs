@@ -17,6 +17,11 @@ namespace GuideLibrary.Places
     public class GooglePlaces
     {
         const string KEY = "YOUR_GOOGLE_PLACES_API_KEY";
+        /// <summary>
+        /// Address of the places service; the environment variable CANARYGUIDE_SERVICIOS can point
+        /// it elsewhere, e.g. http://127.0.0.1:8095.
+        /// </summary>
+        public static string Servidor = Environment.GetEnvironmentVariable("CANARYGUIDE_SERVICIOS") ?? "https://maps.googleapis.com";
         private List<Place> _places;
         public event SearchDownloadComplete ESearchDownloadComplete;
         public event DetailsDownloadComplete EDetailsDownloadComplete;
@@ -55,7 +60,7 @@ namespace GuideLibrary.Places
             // 28.12 for the URL. radius is in metres, so 520000 is 520 km. language comes from
             // GestionGuide.Cod.
             string url = string.Format(
-            "https://maps.googleapis.com/maps/api/place/search/xml?location={0},{1}&types={2}&language={3}&radius=520000&sensor=false&key={4}",
+            Servidor + "/maps/api/place/search/xml?location={0},{1}&types={2}&language={3}&radius=520000&sensor=false&key={4}",
             latitud.ToString().Replace(',', '.'), longitud.ToString().Replace(',', '.'), tipos, GestionGuide.Instance.Cod, KEY);
 
             WebClient port = new WebClient();
@@ -119,7 +124,7 @@ namespace GuideLibrary.Places
         {
             // The response is handled by the Place itself, which fills in Url and later the photo.
             this.sitioDetalle = place;
-            string url = string.Format("https://maps.googleapis.com/maps/api/place/details/xml?reference={0}&sensor=true&key={1}", place.Reference, KEY);
+            string url = string.Format(Servidor + "/maps/api/place/details/xml?reference={0}&sensor=true&key={1}", place.Reference, KEY);
 
 
             WebClient port = new WebClient();
@@ -136,9 +141,10 @@ namespace GuideLibrary.Places
         public List<Place> getPlaceWithFilter(string filter)
         {
 
-            this.filtrosAplicados.Add(filter);
-
+            // Reading sitios starts a new filter list, so it is read before the filter is recorded.
             List<Place> lugaresDeInteres = sitios.Where<Place>(p => p.Tipo.Contains(filter)).ToList<Place>();
+
+            this.filtrosAplicados.Add(filter);
 
             return lugaresDeInteres;
         }

@@ -12,6 +12,11 @@ namespace GuideLibrary.Weather
     public class GoogleWeather
     {
         private List<Tiempo> _temperaturas;
+        /// <summary>
+        /// Address of the weather service, also the host of its icons; the environment variable
+        /// CANARYGUIDE_SERVICIOS can point it elsewhere, e.g. http://127.0.0.1:8095.
+        /// </summary>
+        public static string Servidor = Environment.GetEnvironmentVariable("CANARYGUIDE_SERVICIOS") ?? "http://www.google.com";
         public event DownloadComplete EDownloadComplete;
         public List<Tiempo> Temperaturas
         {
@@ -29,7 +34,7 @@ namespace GuideLibrary.Weather
             // The handler is attached before the download starts so no completion can be missed.
             port.DownloadStringCompleted += new DownloadStringCompletedEventHandler(WebClient_DownloadCompleted);
             // Language is fixed to Spanish here, independent of GestionGuide.Cod.
-            port.DownloadStringAsync(new Uri("http://www.google.com/ig/api?weather=" + localizacion + "&hl=es&oe=utf-8"));
+            port.DownloadStringAsync(new Uri(Servidor + "/ig/api?weather=" + localizacion + "&hl=es&oe=utf-8"));
 
         }
 
@@ -56,7 +61,7 @@ namespace GuideLibrary.Weather
 
                 // The icon data is a path, so the host is prefixed. Day, highs, lows and condition
                 // stay as the strings the feed sends.
-                string iconURL = "http://www.google.com/" + weather_elem.Element("icon").Attribute("data").Value;
+                string iconURL = Servidor + "/" + weather_elem.Element("icon").Attribute("data").Value;
 
                 // The GIF decoder is registered before UriSource so the icon can be decoded.
                 ImageTools.IO.Decoders.AddDecoder<GifDecoder>();

@@ -18,6 +18,11 @@ namespace GuideLibrary.Places
 	public class GooglePlaces
 	{
 		const string KEY = "YOUR_API_KEY";
+		/// <summary>
+		/// Address of the places service; the environment variable CANARYGUIDE_SERVICIOS can point
+		/// it elsewhere, e.g. http://127.0.0.1:8095.
+		/// </summary>
+		public static string Servidor = Environment.GetEnvironmentVariable("CANARYGUIDE_SERVICIOS") ?? "https://maps.googleapis.com";
 		private List<Place> _places;
 		public event SearchDownloadComplete ESearchDownloadComplete;
 		public event DetailsDownloadComplete EDetailsDownloadComplete;
@@ -46,7 +51,7 @@ namespace GuideLibrary.Places
 		{
 			// Coordinates are formatted with a dot even under cultures that use a decimal comma,
 			// e.g. 28,2798 becomes 28.2798. The language is the current guide language code.
-			string url = string.Format("https://maps.googleapis.com/maps/api/place/search/xml?location={0},{1}&types={2}&language={3}&radius=520000&sensor=false&key={4}",latitud.ToString().Replace(',','.'),longitud.ToString().Replace(',','.'),tipos,GestionGuide.Instance.Cod,KEY);
+			string url = string.Format(Servidor + "/maps/api/place/search/xml?location={0},{1}&types={2}&language={3}&radius=520000&sensor=false&key={4}",latitud.ToString().Replace(',','.'),longitud.ToString().Replace(',','.'),tipos,GestionGuide.Instance.Cod,KEY);
 			WebClient busqueda = new WebClient();
 			busqueda.DownloadStringAsync(new Uri(url));
 			busqueda.DownloadStringCompleted += new System.Net.DownloadStringCompletedEventHandler(Busqueda_DownloadStringCompleted);
@@ -88,7 +93,7 @@ namespace GuideLibrary.Places
 		public void getDetails(Place place)
 		{
 			sitioDetalle = place;
-			string url = string.Format("https://maps.googleapis.com/maps/api/place/details/xml?reference={0}&sensor=true&key={1}", place.Reference,KEY);
+			string url = string.Format(Servidor + "/maps/api/place/details/xml?reference={0}&sensor=true&key={1}", place.Reference,KEY);
 			WebClient busqueda = new WebClient();
 			busqueda.DownloadStringAsync(new Uri(url));
 			// The details reply is parsed by the Place itself, so sitioDetalle and the Place
@@ -100,8 +105,8 @@ namespace GuideLibrary.Places
 		/// </summary>
 		public List<Place> getPlaceWithFilter(string filter)
 		{
-			filtrosAplicados.Add(filter);
-			return sitios.Where (p => p.Tipo.Contains (filter)).ToList();
+			// Reading sitios starts a new filter list, so it is read before the filter is recorded.
+			return getPlaceWithFilter(filter, sitios);
 		}
 		/// <summary>
 		/// Narrows an already filtered list, so several types can be combined, each recorded in

@@ -17,6 +17,11 @@ namespace GuideLibrary.Weather
 	public class GoogleWeather
 	{
 		private DownloadComplete d;
+		/// <summary>
+		/// Address of the weather service, also the host of its icons; the environment variable
+		/// CANARYGUIDE_SERVICIOS can point it elsewhere, e.g. http://127.0.0.1:8095.
+		/// </summary>
+		public static string Servidor = Environment.GetEnvironmentVariable("CANARYGUIDE_SERVICIOS") ?? "http://www.google.com";
 		
 		//Constructor
 		public GoogleWeather()
@@ -35,7 +40,7 @@ namespace GuideLibrary.Weather
 			WebClient1.DownloadStringCompleted += new DownloadStringCompletedEventHandler(WebClient_DownloadCompleted);
 			// The location is put straight into the query string, so it must already be in a form
 			// the service accepts.
-			WebClient1.DownloadStringAsync(new Uri("http://www.google.com/ig/api?weather="+localizacion+"&hl=es&oe=utf-8"));
+			WebClient1.DownloadStringAsync(new Uri(Servidor+"/ig/api?weather="+localizacion+"&hl=es&oe=utf-8"));
 		}
 		
 		protected void WebClient_DownloadCompleted(object sender, DownloadStringCompletedEventArgs e){
@@ -55,7 +60,7 @@ namespace GuideLibrary.Weather
 				t.Max = AddressPart.Element("high").Attribute("data").Value;
 				t.Min = AddressPart.Element("low").Attribute("data").Value;
 				t.Condicion = AddressPart.Element("condition").Attribute("data").Value;
-				string icon_url = "http://www.google.com/"+AddressPart.Element("icon").Attribute("data").Value;
+				string icon_url = Servidor+"/"+AddressPart.Element("icon").Attribute("data").Value;
 				
 				// Each icon is downloaded synchronously inside the completion handler, so the
 				// handler takes longer with every forecast day.

@@ -161,12 +161,13 @@ namespace MonoTouch
                 texto.AppendLine();
             }
             UIViewController visible = Visible;
+            UIView vista = visible.View;
             if (Raiz.ModalViewController != null)
                 texto.AppendLine("(modal)");
             if (visible is DialogViewController)
                 Tabla((DialogViewController)visible, texto);
             else
-                Vista(visible.View, texto, new List<UIButton>());
+                Vista(vista, texto, new List<UIButton>());
             if (visible.NavigationItem.RightBarButtonItem != null)
                 texto.AppendLine("a: acción");
             UINavigationController nav = Seleccionado as UINavigationController;
@@ -177,7 +178,6 @@ namespace MonoTouch
 
         static void Tabla(DialogViewController dvc, StringBuilder texto)
         {
-            UIView vista = dvc.View;
             texto.AppendLine("== " + (dvc.Root != null ? dvc.Root.Caption : "") + " ==");
             int n = 1;
             foreach (KeyValuePair<Element, NSIndexPath> fila in Filas(dvc))

@@ -250,8 +250,6 @@ namespace MonoTouch.UIKit
             set { _view = value; }
         }
 
-        internal bool IsViewLoaded { get { return _view != null; } }
-
         public UIViewController ParentViewController { get; internal set; }
         public UIViewController ModalViewController { get; internal set; }
 

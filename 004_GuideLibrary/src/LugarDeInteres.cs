@@ -39,7 +39,7 @@ namespace GuideLibrary
             Categoria lugarDeInteresCategory = GestionDatos.Instance["ALugarDeInteres"];
 
             foreach (Propiedad p in lugarDeInteresCategory.Propiedades)
-                Atributos.Add(new Atributo(this, p.Nombre));
+                Atributos.Add(new Atributo(this, p.Nombre, false));
 
             // Registers only if no place with the same Id is listed, so repeated construction adds
             // no duplicate. Reading LugaresDeInteres also resets GestionGuide.FiltrosLugares.

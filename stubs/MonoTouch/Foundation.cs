@@ -77,8 +77,6 @@ namespace MonoTouch.Foundation
 
         internal NSArray(List<NSObject> objetos) { _objetos = objetos; }
 
-        public uint Count { get { return (uint)_objetos.Count; } }
-
         public IntPtr ValueAt(uint idx)
         {
             return _objetos[(int)idx].Handle;

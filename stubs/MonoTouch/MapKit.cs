@@ -72,14 +72,8 @@ namespace MonoTouch.MapKit
 
     public class MKAnnotationView : UIView
     {
-        public MKAnnotationView(NSObject annotation, string reuseIdentifier)
-        {
-            Annotation = annotation;
-            ReuseIdentifier = reuseIdentifier;
-        }
+        public MKAnnotationView(NSObject annotation, string reuseIdentifier) { }
 
-        public NSObject Annotation { get; private set; }
-        public string ReuseIdentifier { get; private set; }
         public bool CanShowCallout { get; set; }
     }
 

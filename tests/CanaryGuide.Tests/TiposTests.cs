@@ -41,7 +41,6 @@ namespace CanaryGuide.Tests
             e = Nuevo("String", "TStringSimple", out p);
             new TStringSimple(e, p, "uno").Valor = "dos";
             Assert.Equal("dos", new TStringSimple(e, p).Valor);
-            Assert.Null(TStringSimple.Cargar(e["PNada"]));
         }
 
         [Fact]

@@ -37,6 +37,19 @@ namespace CanaryGuide.Tests
             Assert.Equal(valores, GestionDatos.Instance.Valores.Count);
             Assert.Equal(propiedades, GestionDatos.Instance.Propiedades.Count);
             Assert.Equal(Lugares, GestionGuide.Instance.LugaresDeInteres.Select(l => l.Nombre));
+
+            // Una traducción cambiada y una dirección nueva se guardan; las demás traducciones siguen.
+            GestionDatos.Instance["ALugarDeInteres"]["Playa"].añadirTraduccion("en", "Beach");
+            GestionDatos.Instance.saveAll();
+            GestionDatos.Instance["ALugarDeInteres"]["Playa"].añadirTraduccion("en", "Beaches");
+            Direccion direccion = new Direccion();
+            direccion.Calle = "Calle del Teide";
+            GestionDatos.Instance.guardarDireccion(direccion, teide);
+            GestionDatos.Instance.saveAll();
+            GestionDatos.Instance.cargar();
+            Assert.Equal("Beaches", GestionDatos.Instance["ALugarDeInteres"]["Playa"].devolverTraduccionPropiedad("en"));
+            Assert.Equal("Tenerife", GestionDatos.Instance["ALugarDeInteres"]["Tenerife"].devolverTraduccionPropiedad("es"));
+            Assert.Equal(teide.Id, GestionDatos.Instance.Direcciones.Single(d => d.Calle == "Calle del Teide").IdElemento);
         }
     }
 }

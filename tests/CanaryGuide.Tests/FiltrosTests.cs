@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using CoreLibrary.Controlador.Filtros;
+using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Datos;
+using CoreLibrary.Datos.Modelo;
 using GuideLibrary;
 using Xunit;
 
@@ -37,6 +39,17 @@ namespace CanaryGuide.Tests
 
             List<LugarDeInteres> parques = FiltroTBool<LugarDeInteres>.aplicarFiltro(lugares, ElementoOcurrencia.fromStringEntero("Parque Nacional[2]"), "es");
             Assert.Equal(new[] { "El Teide", "Timanfaya" }, parques.Select(l => l.Nombre));
+
+            // Un atributo booleano con entero cuenta y filtra por su parte booleana; sin valor es falso.
+            Propiedad wifi = new Propiedad("Wifi", "BoolInt");
+            wifi.añadirTraduccion("es", "Wifi");
+            Elemento conWifi = new Elemento("Hotel con wifi"), sinWifi = new Elemento("Hotel sin wifi"), sinValor = new Elemento("Hotel sin valor");
+            new TBI(conWifi, wifi, true, 20);
+            new TBI(sinWifi, wifi, false, 0);
+            List<Elemento> hoteles = new List<Elemento> { conWifi, sinWifi, sinValor };
+            List<ElementoOcurrencia> porWifi = FiltroTBool<Elemento>.generarFiltro(hoteles, new List<Propiedad> { wifi });
+            Assert.Equal(new[] { "Wifi[1]" }, porWifi.Select(f => f.ToString()));
+            Assert.Equal(new[] { conWifi }, FiltroTBool<Elemento>.aplicarFiltro(hoteles, porWifi[0], "es"));
         }
 
         [Fact]

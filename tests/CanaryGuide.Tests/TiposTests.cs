@@ -55,6 +55,9 @@ namespace CanaryGuide.Tests
             Assert.Equal("buenas", leido["es"]);
             Assert.Equal("hello", leido["en"]);
             Assert.Equal(string.Empty, leido["de"]);
+            // Cargado desde una de sus filas, también añade un idioma nuevo.
+            new TText(e["PText"])["de"] = "hallo";
+            Assert.Equal("hallo", TText.Cargar(e["PText"])["de"]);
 
             e = Nuevo("BIT", "BoolIntText", out p);
             TBIT bit = new TBIT(e, p, true, 3, "sol", "es");

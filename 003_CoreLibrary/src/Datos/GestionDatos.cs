@@ -390,9 +390,10 @@ namespace CoreLibrary.Datos
         /// <param name="dir">La dirección a guardar</param>
         public void guardarDireccion(Direccion dir, Elemento e)
         {
-            // The address takes its owner's id but gets no State, so saveAll does not write it.
+            // The address takes its owner's id and is marked new, so saveAll writes it.
             dir.IdElemento = e.Id;
             __direcciones.Add(dir);
+            dir.State = State.New;
         }
 
         /// <summary>
@@ -454,8 +455,21 @@ namespace CoreLibrary.Datos
         {
             //Nuevas
             _iModelo.nuevaListaTraduccionPropiedad(__traducciones.Where(e => e.State == State.New).ToList());
+
+            //Modificar
+            _iModelo.actualizarListaTraduccionPropiedad(__traducciones.Where(e => e.State == State.Modify).ToList());
             foreach (TraduccionPropiedad tp in Traducciones)
                 tp.State = State.Unchanged;
+        }
+
+        /// <summary>
+        /// Un método para guardar las direcciones nuevas
+        /// </summary>
+        public void saveDirecciones()
+        {
+            _iModelo.nuevaListaDireccion(__direcciones.Where(e => e.State == State.New).ToList());
+            foreach (Direccion d in Direcciones)
+                d.State = State.Unchanged;
         }
 
         /// <summary>
@@ -514,7 +528,8 @@ namespace CoreLibrary.Datos
         public void saveAll()
         {
             // Elements, categories and their links go out before properties, values and
-            // translations, so each list reaches the source after the lists it is saved ahead of.
+            // translations, so each list reaches the source after the lists it is saved ahead of;
+            // addresses go last.
             saveElements();
             saveCategory();
             saveCategoryProperty();
@@ -522,6 +537,7 @@ namespace CoreLibrary.Datos
             saveProperty();
             saveVEP();
             saveTP();
+            saveDirecciones();
 
         }
         #endregion

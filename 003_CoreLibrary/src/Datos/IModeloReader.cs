@@ -39,6 +39,7 @@ namespace CoreLibrary.Datos
         void nuevaListaCategoriaPropiedad(List<CategoriaPropiedad> categoriaPropiedades);
         void nuevaListaTraduccionPropiedad(List<TraduccionPropiedad> traduccionPropiedades);
         void nuevaListaValoresEP(List<ValoresEP> vep);
+        void nuevaListaDireccion(List<Direccion> direcciones);
         /// <summary>
         /// The actualizar methods change items that already exist; the nuevo methods add new ones.
         /// </summary>

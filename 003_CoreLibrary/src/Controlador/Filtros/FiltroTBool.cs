@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CoreLibrary.Controlador.Tipo;
 using CoreLibrary.Datos;
 using CoreLibrary.Datos.Modelo;
 
@@ -25,9 +26,9 @@ namespace CoreLibrary.Controlador.Filtros
 
             foreach (Propiedad filtro in propiedadfiltros)
             {
-                // Elements with no value for the property are treated as false; a value that is
-                // not a bool text, such as a TBI "True|5", makes bool.Parse throw.
-                List<T> tmp = elementosC.Where(e => (e.getValorPorNombre(filtro.Nombre)!=null) ? bool.Parse(e.getValorPorNombre(filtro.Nombre).Valor) : false).ToList();
+                // Elements with no value for the property are treated as false; a TBI value such as
+                // "True|5" is read by its flag.
+                List<T> tmp = elementosC.Where(e => (e.getValorPorNombre(filtro.Nombre)!=null) ? TBI.parseBool(e.getValorPorNombre(filtro.Nombre).Valor) : false).ToList();
                 foreach (T i in tmp)
                     new ElementoOcurrencia(filtro.devolverTraduccionPropiedad(codIdioma)).incrementarAñadirLista(elementosObjectMetadato);
             }
@@ -47,9 +48,9 @@ namespace CoreLibrary.Controlador.Filtros
             // name must match a translation exactly.
             Propiedad propiedadFiltro = GestionDatos.Instance.Propiedades.FirstOrDefault(pc => pc.comprobarSiLaTraduccionPerteneceAEstaPropiedad(elementoFiltro.Nombre, cod));
             
-            // Each element must have a parseable bool value for the property, and the property
-            // must be found, or this throws.
-            return elementosC.Where(e => bool.Parse(e.getValorPorNombre(propiedadFiltro.Nombre).Valor)).ToList();
+            // The property must be found, or this throws. As in generarFiltro, an element with no
+            // value for it is false and a TBI value is read by its flag.
+            return elementosC.Where(e => e.getValorPorNombre(propiedadFiltro.Nombre) != null && TBI.parseBool(e.getValorPorNombre(propiedadFiltro.Nombre).Valor)).ToList();
         }
     }
 }

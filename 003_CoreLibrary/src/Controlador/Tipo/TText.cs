@@ -32,11 +32,12 @@ namespace CoreLibrary.Controlador.Tipo
         }
 
         /// <summary>
-        /// Collects every language row of the element with the same property id, so one row is
-        /// enough to load all translations.
+        /// Keeps the row as ValoresEP and collects every language row of the element with the same
+        /// property id, so one row is enough to load all translations.
         /// </summary>
         protected void cargar(ValoresEP vc)
         {
+            base.cargar(vc);
             vcs = new List<ValoresEP>();
             if (vc != null)
                 vcs = vc.Elemento.ValoresEP.Where(v => v.Propiedad.Id == vc.Propiedad.Id).ToList();

@@ -282,6 +282,11 @@ namespace CoreLibrary.Datos.Almacen
             insertarCBaseList<ValoresEP>(vep, VALORESEP);
         }
 
+        void IModeloReader.nuevaListaDireccion(List<Direccion> direcciones)
+        {
+            insertarCBaseList<Direccion>(direcciones, DIRECCION);
+        }
+
         void IModeloReader.actualizarListaElementos(List<Elemento> elementos)
         {
             modificarCbaseList<Elemento>(elementos, ELEMENTOS);

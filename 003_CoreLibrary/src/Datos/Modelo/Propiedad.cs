@@ -230,6 +230,8 @@ namespace CoreLibrary.Datos.Modelo
             if (tp == null)
             {
                 tp = new TraduccionPropiedad();
+                // Its own Id, by which a later change finds it in the store.
+                tp.Id = GestionDatos.Instance.devolverProximoIdTraduccionPropiedad();
                 tp.Traduccion = traduccion;
                 tp.IdPropiedad = Id;
                 tp.IdIdioma = idioma.Id;

@@ -59,6 +59,9 @@ namespace CanaryGuide.Tests
             Assert.Equal(new[] { "Bar La Playita", "Bar Plaza del Charco", "Bar El Puerto de Tazacorte" }, bares.Select(p => p.Nombre));
             Assert.Equal(Inicio.Direccion + "/iconos/bar.png", bares[0].Icon.UriSource.ToString());
             Assert.Equal(new[] { "bar" }, places.filtrosAplicados);
+            // La forma de un solo filtro parte de la lista completa y anota el filtro.
+            Assert.Equal(bares.Select(p => p.Nombre), places.getPlaceWithFilter("bar").Select(p => p.Nombre));
+            Assert.Equal(new[] { "bar" }, places.filtrosAplicados);
         }
     }
 }

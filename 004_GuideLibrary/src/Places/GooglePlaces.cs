@@ -27,7 +27,7 @@ namespace GuideLibrary.Places
         public event DetailsDownloadComplete EDetailsDownloadComplete;
         private Place _sitioDetalle;
 
-        private List<String> _filtros;
+        private List<String> _filtros = new List<String>();
 
         public List<Place> sitios
         {
@@ -64,9 +64,9 @@ namespace GuideLibrary.Places
             latitud.ToString().Replace(',', '.'), longitud.ToString().Replace(',', '.'), tipos, GestionGuide.Instance.Cod, KEY);
 
             WebClient port = new WebClient();
-            port.DownloadStringAsync(new Uri(url));
-
+            // The handler is attached before the download starts so no completion can be missed.
             port.DownloadStringCompleted += new DownloadStringCompletedEventHandler(Busqueda_DownloadStringCompleted);
+            port.DownloadStringAsync(new Uri(url));
         }
 
         private void Busqueda_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
@@ -115,9 +115,9 @@ namespace GuideLibrary.Places
                 this.sitios.Add(nuevo);
             }
 
-            // Raised with no subscriber check, so a handler must be attached before the search
-            // completes.
-            ESearchDownloadComplete();
+            // Raised only when a handler is attached.
+            if (ESearchDownloadComplete != null)
+                ESearchDownloadComplete();
         }
 
         public void getDetails(Place place)
@@ -128,9 +128,8 @@ namespace GuideLibrary.Places
 
 
             WebClient port = new WebClient();
-            port.DownloadStringAsync(new Uri(url));
-
             port.DownloadStringCompleted += new DownloadStringCompletedEventHandler(place.Detalles_DownloadStringCompleted);
+            port.DownloadStringAsync(new Uri(url));
         }
 
 

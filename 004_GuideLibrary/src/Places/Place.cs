@@ -136,10 +136,18 @@ namespace GuideLibrary.Places
         private void GetRequestURLAndSetImage(IAsyncResult result)
         {
             HttpWebRequest request = (HttpWebRequest)result.AsyncState;
-            WebResponse response = request.EndGetResponse(result);
-            StreamReader reader = new StreamReader(response.GetResponseStream());
-            string responseText = reader.ReadToEnd();
-            reader.Close();
+            string responseText;
+            try
+            {
+                using (WebResponse response = request.EndGetResponse(result))
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    responseText = reader.ReadToEnd();
+            }
+            catch (WebException)
+            {
+                // No page (network failure or an error status): the icon from the search stays.
+                return;
+            }
 
             // 1. Comprobamos la version
             int pos = responseText.IndexOf("<img class=\"paupyn\"");
@@ -150,9 +158,9 @@ namespace GuideLibrary.Places
             }
 
             // Takes the fourth quote-delimited piece: <img class="paupyn" src="X" splits into
-            // "<img class=", "paupyn", " src=", "X", so index 3 is X. Substring needs at least 100
-            // characters from pos onward.
-            string url = responseText.Substring(pos, 100).Split('"')[3];
+            // "<img class=", "paupyn", " src=", "X", so index 3 is X. At most 100 characters from
+            // pos are read.
+            string url = responseText.Substring(pos, Math.Min(100, responseText.Length - pos)).Split('"')[3];
             // Only a link containing "panoramio" replaces the icon; anything else keeps the
             // current one.
             if (!url.Contains("panoramio")) return;

@@ -73,7 +73,9 @@ namespace GuideLibrary.Weather
                 this.Temperaturas.Add(nuevo);
             }
 
-            EDownloadComplete();
+            // Raised only when a handler is attached.
+            if (EDownloadComplete != null)
+                EDownloadComplete();
         }
     }
 }

@@ -54,7 +54,13 @@ namespace ServiciosLocales
                 HttpListenerContext contexto;
                 try { contexto = _escucha.GetContext(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Responder(contexto));
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    // Stopped while answering (the tests have ended): the answer is dropped.
+                    try { Responder(contexto); }
+                    catch (ObjectDisposedException) { }
+                    catch (HttpListenerException) { }
+                });
             }
         }
 

@@ -32,10 +32,7 @@ namespace CanaryGuide.Tests
                 foreach (string fichero in almacen.GetFileNames())
                     almacen.DeleteFile(fichero);
 
-            TcpListener libre = new TcpListener(IPAddress.Loopback, 0);
-            libre.Start();
-            int puerto = ((IPEndPoint)libre.LocalEndpoint).Port;
-            libre.Stop();
+            int puerto = PuertoLibre();
             _servicios = new Servidor(puerto);
             Direccion = "http://127.0.0.1:" + puerto;
             GooglePlaces.Servidor = GoogleWeather.Servidor = Direccion;
@@ -44,6 +41,18 @@ namespace CanaryGuide.Tests
         }
 
         public static string Direccion { get; private set; }
+
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on.
+        /// </summary>
+        public static int PuertoLibre()
+        {
+            TcpListener libre = new TcpListener(IPAddress.Loopback, 0);
+            libre.Start();
+            int puerto = ((IPEndPoint)libre.LocalEndpoint).Port;
+            libre.Stop();
+            return puerto;
+        }
 
         public void Dispose()
         {

@@ -60,6 +60,17 @@ namespace CanaryGuide.Tests
             Inicio.Esperar(() => triana.isLoad && triana.Icon != icono);
             Assert.Equal(Inicio.Direccion + "/lugar/gc-triana", triana.Url);
             Assert.Same(triana, places.sitioDetalle);
+
+            // Sin servicio la descarga falla y el sitio queda como estaba.
+            Place mogan = places.sitios.Single(p => p.Reference == "gc-mogan");
+            GooglePlaces.Servidor = "http://127.0.0.1:" + Inicio.PuertoLibre();
+            try
+            {
+                places.getDetails(mogan);
+                System.Threading.Thread.Sleep(500);
+            }
+            finally { GooglePlaces.Servidor = Inicio.Direccion; }
+            Assert.False(mogan.isLoad);
         }
 
         [Fact]

@@ -29,6 +29,7 @@ namespace GuideLibrary.Places
 
 		public GooglePlaces ()
 		{
+			filtrosAplicados = new List<string>();
 		}
 
 		public List<Place> sitios 
@@ -53,8 +54,9 @@ namespace GuideLibrary.Places
 			// e.g. 28,2798 becomes 28.2798. The language is the current guide language code.
 			string url = string.Format(Servidor + "/maps/api/place/search/xml?location={0},{1}&types={2}&language={3}&radius=520000&sensor=false&key={4}",latitud.ToString().Replace(',','.'),longitud.ToString().Replace(',','.'),tipos,GestionGuide.Instance.Cod,KEY);
 			WebClient busqueda = new WebClient();
-			busqueda.DownloadStringAsync(new Uri(url));
+			// The handler is attached before the download starts so no completion can be missed.
 			busqueda.DownloadStringCompleted += new System.Net.DownloadStringCompletedEventHandler(Busqueda_DownloadStringCompleted);
+			busqueda.DownloadStringAsync(new Uri(url));
 		}
 		void Busqueda_DownloadStringCompleted (object sender, System.Net.DownloadStringCompletedEventArgs e)
 		{
@@ -86,19 +88,19 @@ namespace GuideLibrary.Places
 				sitios.Add (p);
 			}
 
-			// Raised with no null check, so a subscriber must be attached before the search
-			// completes.
-			ESearchDownloadComplete();
+			// Raised only when a subscriber is attached.
+			if(ESearchDownloadComplete != null)
+				ESearchDownloadComplete();
 		}
 		public void getDetails(Place place)
 		{
 			sitioDetalle = place;
 			string url = string.Format(Servidor + "/maps/api/place/details/xml?reference={0}&sensor=true&key={1}", place.Reference,KEY);
 			WebClient busqueda = new WebClient();
-			busqueda.DownloadStringAsync(new Uri(url));
 			// The details reply is parsed by the Place itself, so sitioDetalle and the Place
 			// passed in are the same object.
 			busqueda.DownloadStringCompleted += new System.Net.DownloadStringCompletedEventHandler(place.Detalles_DownloadStringCompleted);
+			busqueda.DownloadStringAsync(new Uri(url));
 		}
 		/// <summary>
 		/// Filters the full result list; the filter is recorded in filtrosAplicados.

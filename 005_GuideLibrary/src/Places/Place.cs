@@ -32,6 +32,9 @@ namespace GuideLibrary.Places
 		/// </summary>
 		public void Detalles_DownloadStringCompleted (object sender, DownloadStringCompletedEventArgs e) 
 		{
+			// On a failed download nothing changes and isLoad stays false.
+			if(e.Error != null)
+				return;
 			XElement rootElement = XElement.Parse (e.Result);
 			foreach (XElement col in rootElement.Nodes()) {
 				if (!col.Name.LocalName.Equals ("result"))
@@ -57,24 +60,37 @@ namespace GuideLibrary.Places
 		private void GetRequestURLAndSetImage(IAsyncResult result) {
 
 			var request = (HttpWebRequest)result.AsyncState;
-			var response = request.EndGetResponse(result);
-
-			var reader = new StreamReader(response.GetResponseStream()); 
-
-			var src = reader.ReadToEnd();
-			reader.Close();
+			string src;
+			try
+			{
+				using (var response = request.EndGetResponse(result))
+				using (var reader = new StreamReader(response.GetResponseStream()))
+					src = reader.ReadToEnd();
+			}
+			catch (WebException)
+			{
+				// No page (network failure or an error status): the icon from the search stays.
+				return;
+			}
 
 			// Looks for the first image tag with this class in the page source.
 			int index = src.IndexOf("<img class=\"paupyn\"");
 			if(index!=-1){
-				// Takes 100 characters from the tag and the fourth piece when split on quotes,
-				// which is the value of the second attribute.
-				string imgUrl = src.Substring(index,100).Split(new char[]{'"'})[3];
+				// Takes up to 100 characters from the tag and the fourth piece when split on
+				// quotes, which is the value of the second attribute.
+				string imgUrl = src.Substring(index,Math.Min(100,src.Length-index)).Split(new char[]{'"'})[3];
 				// Only images whose url contains "panoramio" replace the icon; any other image
 				// leaves the search icon in place.
 				if(!imgUrl.Contains("panoramio"))
 					return;
-				Icon = UIImage.LoadFromData(NSData.FromArray(new WebClient().DownloadData(imgUrl)));
+				try
+				{
+					Icon = UIImage.LoadFromData(NSData.FromArray(new WebClient().DownloadData(imgUrl)));
+				}
+				catch (WebException)
+				{
+					// No photo: the icon from the search stays.
+				}
 			}
 		}
 	}

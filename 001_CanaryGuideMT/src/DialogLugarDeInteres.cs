@@ -59,7 +59,7 @@ namespace CanaryGuideMT
 		protected void ElementTapped (object sender)
 		{
 			string caption = ((ElementEO)sender).Caption;
-			// Resets the list, but names stay in FiltrosLugares, so they remain marked "[X]".
+			// Reading LugaresDeInteres resets the list and empties FiltrosLugares.
 			if (caption.Contains("all"))
 			{
 			     lugaresDeInteres = GestionGuide.Instance.LugaresDeInteres;

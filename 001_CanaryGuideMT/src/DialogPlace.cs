@@ -50,7 +50,7 @@ namespace CanaryGuideMT
 		protected void ElementTapped (object sender)
 		{
 			string caption = ((ElementEO)sender).Caption;
-			// Caption "all" restores every place. Applied filters still stay in filtrosAplicados.
+			// Caption "all" restores every place; reading sitios empties filtrosAplicados.
 			if(caption.Contains("all"))
 				_places = GestionGuide.Instance.GooglePlaces.sitios;
 			else if (caption.Contains("[X]")) {

@@ -63,8 +63,8 @@ namespace CanaryGuideMT
 				section.Add(new RootWeather(t));
 			}
 			Root.Add(section);
-			// Reloads the view so the new Root is shown.
-			LoadView();
+			// Reloads the table so the new Root is shown.
+			ReloadData();
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using MonoTouch.UIKit;
 using MonoTouch.Dialog;
 using GuideLibrary;
@@ -17,10 +18,10 @@ namespace CanaryGuideMT
 		public RootLugarDeInteres (LugarDeInteres ldi) : base (null)
 		{
 			this.ldi = ldi ;
-			// Latitude and longitude are stored as text; a value double.Parse cannot read throws
-			// while the list is being built.
-			double lat = double.Parse(ldi.Latitud);
-			double lon = double.Parse(ldi.Longitud);
+			// Latitude and longitude are stored as text with a dot, whatever the device's culture;
+			// a value double.Parse cannot read throws while the list is being built.
+			double lat = double.Parse(ldi.Latitud, CultureInfo.InvariantCulture);
+			double lon = double.Parse(ldi.Longitud, CultureInfo.InvariantCulture);
 			// The description is picked by the current language code GestionGuide.Instance.Cod, so
 			// that key must exist.
 			this._ficha = new ViewControllerFicha (ldi.Nombre,ldi.Descripcion[GestionGuide.Instance.Cod],UIImage.FromFile(ldi.ImagenURL),lat,lon);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using CanaryGuideMT.Celda;
 using GuideLibrary.Places;
 using MonoTouch.Dialog;
@@ -25,8 +26,9 @@ namespace CanaryGuideMT
 			foreach (string str in p.Tipo)
 				descripcion = descripcion + "\n " + str;
 			
-			double lat = double.Parse(p.Latitud);
-			double lon = double.Parse(p.Longitud);
+			// The service writes coordinates with a dot, whatever the device's culture.
+			double lat = double.Parse(p.Latitud, CultureInfo.InvariantCulture);
+			double lon = double.Parse(p.Longitud, CultureInfo.InvariantCulture);
 			this._ficha = new ViewControllerFicha (p.Nombre,descripcion,p.Icon,lat,lon);
 		}
 

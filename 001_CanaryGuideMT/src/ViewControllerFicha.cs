@@ -64,9 +64,8 @@ namespace CanaryGuideMT
 			TextDescription.Editable = false;
 			TextDescription.Text = Descripcion;
 			UIImageView img = new UIImageView(Imagen);
-			// The frame is copied from the container's frame into its own coordinate space, so any
-			// non-zero origin offsets the image.
-			img.Frame = Image.Frame;
+			// The image fills the container, in the container's own coordinate space.
+			img.Frame = Image.Bounds;
 			Image.AddSubview(img);
 			
 			// The map controller is rebuilt on each view load, after an unload for example.

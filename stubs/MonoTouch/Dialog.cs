@@ -116,5 +116,10 @@ namespace MonoTouch.Dialog
         {
             View = _tableView;
         }
+
+        /// <summary>
+        /// The table shows the current Root whenever it is printed, so there is nothing to redo.
+        /// </summary>
+        public void ReloadData() { }
     }
 }

@@ -87,6 +87,7 @@ namespace MonoTouch.UIKit
         public UIView(IntPtr handle) : base(handle) { }
 
         public RectangleF Frame { get; set; }
+        public RectangleF Bounds { get { return new RectangleF(PointF.Empty, Frame.Size); } }
         public UIView[] Subviews { get { return _subvistas.ToArray(); } }
 
         public void AddSubview(UIView view)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -55,6 +56,17 @@ namespace CanaryGuide.Tests
             return pantalla.Split('\n').Where(l => l.Length > 0 && char.IsDigit(l[0])).ToArray();
         }
 
+        /// <summary>
+        /// Runs the steps with Spanish number formats (decimal comma), as on a phone set to Spanish.
+        /// </summary>
+        static string EnEspañol(Func<string> pasos)
+        {
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try { return pasos(); }
+            finally { CultureInfo.CurrentCulture = cultura; }
+        }
+
         [Fact]
         public void M1_arranca_con_las_pestañas_Lugar_Places_y_Wheather()
         {
@@ -82,6 +94,14 @@ namespace CanaryGuide.Tests
             string mapa = Anfitrion.Ejecutar("k 1");
             Assert.Contains("mapa: centro 28.279818, -16.633644", mapa);
             Assert.Single(mapa.Split('\n'), l => l.StartsWith("pin "));
+            Assert.Contains("pin \"El Teide\" en 28.279818, -16.633644", mapa);
+            // Las filas rehechas ("all") con la coma decimal leen igual las coordenadas guardadas.
+            mapa = EnEspañol(() =>
+            {
+                Pestaña(1);
+                Elegir(Elegir(Anfitrion.Ejecutar("a"), ". all"), "| El Teide");
+                return Anfitrion.Ejecutar("k 1");
+            });
             Assert.Contains("pin \"El Teide\" en 28.279818, -16.633644", mapa);
         }
 
@@ -119,6 +139,13 @@ namespace CanaryGuide.Tests
             Assert.Contains("Farmacia Triana\n", ficha);
             Assert.Contains("Tipo:\n pharmacy\n health\n store\n", ficha);
             Assert.Contains("pin \"Farmacia Triana\" en 28.1007, -15.416", Anfitrion.Ejecutar("k 1"));
+            string mapa = EnEspañol(() =>
+            {
+                Pestaña(2);
+                Elegir(Elegir(Anfitrion.Ejecutar("a"), ". all"), "| Farmacia Triana");
+                return Anfitrion.Ejecutar("k 1");
+            });
+            Assert.Contains("pin \"Farmacia Triana\" en 28.1007, -15.416", mapa);
         }
 
         [Fact]

@@ -33,11 +33,13 @@ namespace CanaryGuideMT.Celda
 		public void addDataToCell(UIImage image, string text)
 		{
 			this.LabelCell.Text = text;
-			// Adds a new subview on each call, so reused cells stack images over older ones.
-			UIImageView img = new UIImageView(image);
-			// Uses ImageCell's own frame as the frame of its subview.
-			img.Frame = new RectangleF(ImageCell.Frame.Location,ImageCell.Frame.Size);
-			ImageCell.AddSubview(img);
+			// A reused cell keeps its one image view and only changes the picture.
+			UIImageView img = ImageCell.Subviews.Length > 0 ? (UIImageView)ImageCell.Subviews[0] : new UIImageView();
+			img.Image = image;
+			// The image fills ImageCell, in ImageCell's own coordinate space.
+			img.Frame = ImageCell.Bounds;
+			if (ImageCell.Subviews.Length == 0)
+				ImageCell.AddSubview(img);
 		}
 		
 		void ReleaseDesignerOutlets ()

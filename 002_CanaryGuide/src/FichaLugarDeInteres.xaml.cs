@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -31,7 +32,8 @@ namespace CanaryGuide
         private void posicionMapa()
         {
             LugarDeInteres place = (LugarDeInteres)base.DataContext;
-            GeoCoordinate point = new GeoCoordinate(Double.Parse(place.Latitud), Double.Parse(place.Longitud));
+            // Coordinates are stored with a dot, whatever the phone's culture.
+            GeoCoordinate point = new GeoCoordinate(Double.Parse(place.Latitud, CultureInfo.InvariantCulture), Double.Parse(place.Longitud, CultureInfo.InvariantCulture));
             this.BingMap.Center = point;
             this.BingMap.ZoomLevel = 11;
             Pushpin pin = new Pushpin();

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -23,9 +25,12 @@ namespace CanaryGuide
         {
             base.OnNavigatedTo(e);
             // The reference comes from the Places list's navigation URI and is matched against the
-            // already downloaded sitios.
+            // already downloaded sitios; after a resume they may not be there, and the page stays
+            // empty.
             string reference = NavigationContext.QueryString["reference"];
-            Place place = GestionGuide.Instance.GooglePlaces.sitios.FirstOrDefault(p => p.Reference.Equals(reference));
+            Place place = (GestionGuide.Instance.GooglePlaces.sitios ?? new List<Place>()).FirstOrDefault(p => p.Reference.Equals(reference));
+            if (place == null)
+                return;
             // Set before posicionMapa, which reads the place back from DataContext. The header
             // binding to Nombre also uses it.
             base.DataContext = place;
@@ -36,7 +41,8 @@ namespace CanaryGuide
         private void posicionMapa()
         {
             Place place = (Place)base.DataContext;
-            GeoCoordinate point = new GeoCoordinate(Double.Parse(place.Latitud), Double.Parse(place.Longitud));
+            // The service writes coordinates with a dot, whatever the phone's culture.
+            GeoCoordinate point = new GeoCoordinate(Double.Parse(place.Latitud, CultureInfo.InvariantCulture), Double.Parse(place.Longitud, CultureInfo.InvariantCulture));
             this.BingMap.Center = point;
             this.BingMap.ZoomLevel = 11;
             Pushpin pin = new Pushpin();

@@ -95,7 +95,7 @@ namespace CanaryGuide
             else
             {
                 // A filter only narrows a list, so removing one rebuilds from the full list and
-                // reapplies every remaining filter.
+                // reapplies every remaining filter, noting it again as applied.
                 if (text.Contains("[X]"))
                 {
                     // Strips " [X]". For example, "bar [X]" has 7 characters, and Substring(0, 3)
@@ -107,6 +107,7 @@ namespace CanaryGuide
                     foreach (string s in filtros)
                     {
                         ElementoOcurrencia eo = ElementoOcurrencia.fromString(s);
+                        GestionGuide.Instance.FiltrosLugares.Add(eo.Nombre);
                         result = FiltroTBool<LugarDeInteres>.aplicarFiltro(result, eo, GestionGuide.Instance.Cod);
                     }
                 }

@@ -47,10 +47,12 @@ namespace CanaryGuide.Converter
                     }
 
                     // Read an image from isolated storage and decode it to a WriteableBitmap.
-                    IsolatedStorageFileStream fileStream = isoFile.OpenFile(path, FileMode.Open, FileAccess.Read);
-                    // Only JPEG data decodes here.
-                    WriteableBitmap writeableBitmap = PictureDecoder.DecodeJpeg(fileStream);
-                    return writeableBitmap;
+                    using (IsolatedStorageFileStream fileStream = isoFile.OpenFile(path, FileMode.Open, FileAccess.Read))
+                    {
+                        // Only JPEG data decodes here.
+                        WriteableBitmap writeableBitmap = PictureDecoder.DecodeJpeg(fileStream);
+                        return writeableBitmap;
+                    }
                 }     
         }
     }

@@ -20,9 +20,9 @@ namespace GuideLibrary
             _gpsWatcher.PositionChanged +=
                 gpsWatcher_PositionChanged;
             _gpsWatcher.Start();
-            // Start does not wait for a fix, so this first value may be unknown until the handler
-            // replaces it.
-            _instance.Coordenadas = _gpsWatcher.Position;
+            // Start does not wait for a fix: an unknown first position is left null, which the
+            // pages read as no position, until the handler replaces it.
+            _instance.Coordenadas = _gpsWatcher.Position.Location.IsUnknown ? null : _gpsWatcher.Position;
         }
 
         public static Mobile Instance

@@ -1,7 +1,6 @@
 using System;
 using MonoTouch.UIKit;
 using MonoTouch.Foundation;
-using System.Drawing;
 
 namespace CanaryGuideMT.Celda
 {
@@ -34,12 +33,12 @@ namespace CanaryGuideMT.Celda
 		{
 			this.LabelCell.Text = text;
 			// A reused cell keeps its one image view and only changes the picture.
-			UIImageView img = ImageCell.Subviews.Length > 0 ? (UIImageView)ImageCell.Subviews[0] : new UIImageView();
+			UIImageView img = ImageCell.Subviews.Length > 0 ? (UIImageView)ImageCell.Subviews[0] : null;
+			if (img == null)
+				ImageCell.AddSubview(img = new UIImageView());
 			img.Image = image;
 			// The image fills ImageCell, in ImageCell's own coordinate space.
 			img.Frame = ImageCell.Bounds;
-			if (ImageCell.Subviews.Length == 0)
-				ImageCell.AddSubview(img);
 		}
 		
 		void ReleaseDesignerOutlets ()
